@@ -62,10 +62,19 @@ namespace RemoteAssignment
                 remotes = new Dictionary<int, short>();
                 checkBoxStart.Text = "Stop";
                 hidBase.RemoteEvent += hidBase_RemoteEvent;
-                // int.Parse and short.Parse throw on non-numeric text; the box only guarantees the
-                // session ID is not empty.
-                hidBase.ConfigureSession(int.Parse(textBoxSessionID.Text), SessionType.QuizResponse, 32);
-                remoteCounter = short.Parse(textBoxRemoteNumber.Text);
+                // int.Parse and short.Parse throw on text that is not a number; the box only guarantees
+                // the session ID is not empty. Such text stops the receiver again, with no keypad
+                // given a number, and shows Start.
+                try
+                {
+                    hidBase.ConfigureSession(int.Parse(textBoxSessionID.Text), SessionType.QuizResponse, 32);
+                    remoteCounter = short.Parse(textBoxRemoteNumber.Text);
+                }
+                catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+                {
+                    hidBase.RemoteEvent -= hidBase_RemoteEvent;
+                    checkBoxStart.Checked = false;
+                }
             }
             else
             {
@@ -78,6 +87,7 @@ namespace RemoteAssignment
                 System.Threading.Thread.Sleep(1000);
                 hidBase.Close();
                 checkBoxStart.Text = "Start";
+                textBoxSessionID_TextChanged(sender, e);
             }
         }
 
@@ -142,6 +152,8 @@ namespace RemoteAssignment
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Stops a running session, as Stop does.
+            checkBoxStart.Checked = false;
             if (bWasTrayRunning)
             {
                 //restart the tray in case this it started it
@@ -152,8 +164,9 @@ namespace RemoteAssignment
 
         private void textBoxSessionID_TextChanged(object sender, EventArgs e)
         {
-            // Start stays disabled until a session ID is entered or detected.
-            checkBoxStart.Enabled = textBoxSessionID.Text.Length > 0;
+            // Start stays disabled until a session ID is entered or detected; a running session can
+            // always be stopped.
+            checkBoxStart.Enabled = textBoxSessionID.Text.Length > 0 || checkBoxStart.Checked;
         }
 
     }

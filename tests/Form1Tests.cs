@@ -111,6 +111,14 @@ namespace RemoteAssignment.Tests
 
                 Assert.Equal(new[] { "keypad 101: number 5", "keypad 102: number 5", "keypad 101: number 5", "keypad 103: number 0", "keypad 104: number 5" },
                     StartAndStop(form, "5", false, false, 5).Where(l => l.StartsWith("keypad")));
+
+                // A starting number that is not a number closes the receiver again before any keypad gets one.
+                Assert.Equal(new[]
+                {
+                    "receiver: open", "receiver: session 4711, QuizResponse, 32",
+                    "receiver: idle", "receiver: idle", "receiver: release keypads -2", "receiver: closed",
+                }, StartAndStop(form, "x", true, false, 0));
+                Assert.Equal("Start", Field<CheckBox>(form, "checkBoxStart").Text);
             }
         }
 
