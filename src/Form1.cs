@@ -98,7 +98,6 @@ namespace RemoteAssignment
                 IRemoteBase reader = sender as IRemoteBase;
                 if (e.Type == RemoteEventType.RemoteLogin)//remote login
                 {
-                    AnswerStatus flag = AnswerStatus.Connected;
                     // A remote value of 0 is accepted with number 0 and never stored in the
                     // dictionary.
                     if (e.Remote == 0) // manual login
@@ -114,7 +113,7 @@ namespace RemoteAssignment
                         if ((login.LoginType & LoginType.AutoLogin) == LoginType.AutoLogin)
                         {
                             remotes.Add(e.RemoteSerial, (short)login.TypeValue);
-                            reader.AcceptLogin(e.RemoteSerial, e.Remote, (short)login.TypeValue, flag);
+                            reader.AcceptLogin(e.RemoteSerial, e.Remote, (short)login.TypeValue, AnswerStatus.Connected);
                         }
                         else
                             reader.DenyLogin(e.RemoteSerial, e.Remote, DenyReason.None);
@@ -125,7 +124,7 @@ namespace RemoteAssignment
                         // logs in again keeps its number. Without auto-increment every keypad gets
                         // the same number; with it, starting at 5 gives 5, 6, 7 in login order.
                         remotes.Add(e.RemoteSerial, remoteCounter);
-                        reader.AcceptLogin(e.RemoteSerial, e.Remote, remoteCounter, flag);
+                        reader.AcceptLogin(e.RemoteSerial, e.Remote, remoteCounter, AnswerStatus.Connected);
                         if (autoInc) remoteCounter++;
                     }
                 }
