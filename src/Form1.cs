@@ -16,7 +16,7 @@ namespace RemoteAssignment
         private bool autoInc;
         private bool testMode;
         private bool bWasTrayRunning = false;
-        private string pLocation= string.Empty;
+        private string trayPath= string.Empty;
 
         public Form1()
         {
@@ -41,7 +41,7 @@ namespace RemoteAssignment
                     // can start it again. Only the first process whose name contains the text is
                     // killed.
                     this.bWasTrayRunning = true;
-                    this.pLocation = p.MainModule.FileName;
+                    this.trayPath = p.MainModule.FileName;
                     p.Kill();
                     isKilled = true;
                     break;
@@ -156,7 +156,7 @@ namespace RemoteAssignment
             if (bWasTrayRunning)
             {
                 //restart the tray in case this it started it
-                Process.Start(this.pLocation);    
+                Process.Start(this.trayPath);    
             }
             
         }
